@@ -16,7 +16,7 @@ namespace HolidayCalender.Classes
         /// Indexer assignment for an existing key avoids the duplicate-key exception that Add would
         /// raise.
         /// </summary>
-        public static void AddOrUpdateStoragInfo(object value, string key)
+        public static void AddOrUpdateStoragInfo<T>(T value, string key)
         {
             if (storageSettings.Contains(key))
             {
