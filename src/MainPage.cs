@@ -78,6 +78,7 @@ namespace HolidayCalender
             if (!HasLoaded)
             {
                 mCurrentDate = System.DateTime.Now;
+                X_Today.Text = CommonUtil.GetDayStr(mCurrentDate);
                 SetCountDownDays(mCurrentDate);
                 SetCalenderInfo(mCurrentDate, X_Month);
                 HasLoaded = true;
