@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.IO.IsolatedStorage;
+using System.Linq;
 using System.Text.RegularExpressions;
+using HolidayCalender.Pages;
 using WindowsPhone.Device;
 using Xunit;
 
@@ -28,6 +30,10 @@ namespace HolidayCalender.Tests
             phone.Launch();
             return phone;
         }
+
+        protected static WeekPage[] Rows(MonthPage month) => month.LayoutRoot.Children.OfType<WeekPage>().ToArray();
+
+        protected static DayPage[] Cells(MonthPage month) => Rows(month).SelectMany(row => row.LayoutRoot.Children.OfType<DayPage>()).ToArray();
 
         /// <summary>
         /// Every image that the screen names is a file of the app's output.

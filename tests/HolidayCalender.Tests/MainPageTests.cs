@@ -11,10 +11,6 @@ namespace HolidayCalender.Tests
 {
     public class MainPageTests : AppTest
     {
-        private static WeekPage[] Rows(MonthPage month) => month.LayoutRoot.Children.OfType<WeekPage>().ToArray();
-
-        private static DayPage[] Cells(MonthPage month) => Rows(month).SelectMany(row => row.LayoutRoot.Children.OfType<DayPage>()).ToArray();
-
         private static CompositeTransform Transform(MonthPage month) => (CompositeTransform)month.RenderTransform;
 
         [Fact]
