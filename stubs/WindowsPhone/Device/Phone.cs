@@ -84,9 +84,14 @@ namespace WindowsPhone.Device
                     picker.SelectedIndex = int.Parse(args[1], CultureInfo.InvariantCulture);
                     return true;
                 case "swipe" when rest == "left" || rest == "right":
-                    var swiped = Shown(Page).Prepend(Page).First(e => GestureService.Listeners.TryGetValue(e, out _));
-                    GestureService.Listeners.TryGetValue(swiped, out var listener);
-                    listener.Drag(swiped, rest == "left" ? -200 : 200);
+                    foreach (var element in Shown(Page).Prepend(Page))
+                    {
+                        if (GestureService.Listeners.TryGetValue(element, out var listener))
+                        {
+                            listener.Drag(element, rest == "left" ? -200 : 200);
+                            break;
+                        }
+                    }
                     return true;
                 case "rotate" when rest == "landscape" || rest == "portrait":
                     var orientation = rest == "landscape" ? PageOrientation.LandscapeLeft : PageOrientation.PortraitUp;

@@ -33,7 +33,7 @@ namespace System.Windows.Media
             Color = color;
         }
 
-        public Color Color { get; set; }
+        public Color Color { get; }
     }
 
     public abstract class ImageSource

@@ -10,9 +10,7 @@ namespace Microsoft.Phone.Controls
 {
     public enum PageOrientation
     {
-        None,
         Portrait,
-        Landscape,
         PortraitUp,
         PortraitDown,
         LandscapeLeft,

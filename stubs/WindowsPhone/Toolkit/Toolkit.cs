@@ -1,5 +1,4 @@
 // Stand-in for the Windows Phone toolkit (Microsoft.Phone.Controls.Toolkit): gestures and the list picker.
-using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -53,7 +52,7 @@ namespace Microsoft.Phone.Controls
     {
         private int selectedIndex = -1;
 
-        public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
+        public List<object> Items { get; } = new List<object>();
 
         public int SelectedIndex
         {
