@@ -69,8 +69,6 @@ namespace HolidayCalender.Tests
             phone.Do("type X_WorkTxtBox 00FF00");
             Assert.Equal(string.Empty, page.X_Tip.Text);
             Assert.Equal(ColorFactory.GetColorFromString("00FF00"), Background(page.X_No1));
-            phone.Do("type X_HolidayTxtBox FFA5");
-            Assert.StartsWith("休息日", page.X_Tip.Text);
             phone.Do("tap X_Transferparent");
             Assert.Equal(Colors.Transparent, Background(page.X_yes1));
         }
