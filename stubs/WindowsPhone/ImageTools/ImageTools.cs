@@ -14,9 +14,12 @@ namespace ImageTools.IO
 {
     public static class Decoders
     {
-        private static readonly HashSet<Type> decoders = new HashSet<Type>();
-
-        public static void AddDecoder<TDecoder>() => decoders.Add(typeof(TDecoder));
+        /// <summary>
+        /// Images are not decoded here, so a registered decoder has nothing to do.
+        /// </summary>
+        public static void AddDecoder<TDecoder>()
+        {
+        }
     }
 }
 
