@@ -336,7 +336,7 @@ namespace HolidayCalender
 
             storyboard.Children.Add(opacityAnim);
             Storyboard.SetTarget(opacityAnim, page);
-            Storyboard.SetTargetProperty(opacityAnim, new PropertyPath("UIElement.Opacity"));
+            Storyboard.SetTargetProperty(opacityAnim, new PropertyPath("(UIElement.Opacity)"));
 
             storyboard.Begin();
         }

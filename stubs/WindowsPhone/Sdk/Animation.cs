@@ -1,5 +1,7 @@
 // Stand-in for Silverlight for Windows Phone 7.1: System.Windows.Media.Animation; with no timing, a storyboard
 // sets each animation's end value at once.
+using System.Text.RegularExpressions;
+
 namespace System.Windows.Media.Animation
 {
     public abstract class Timeline
@@ -30,20 +32,31 @@ namespace System.Windows.Media.Animation
         public static void SetTargetProperty(Timeline timeline, PropertyPath path) => timeline.TargetProperty = path;
 
         /// <summary>
-        /// Follows each animation's path, "(UIElement.RenderTransform).(CompositeTransform.TranslateX)" or
-        /// "UIElement.Opacity", from its target and sets the last property to the animation's To.
+        /// Follows each animation's path from its target and sets the last property to the animation's To.
+        /// A step in brackets, "(CompositeTransform.TranslateX)", names an owner and its property; a step
+        /// without them names a property of the object reached so far, so "UIElement.Opacity" cannot be resolved.
         /// </summary>
         public void Begin()
         {
             foreach (var animation in Children.OfType<DoubleAnimation>())
             {
-                var steps = animation.TargetProperty.Path.Replace("(", "").Replace(")", "").Split('.');
+                var path = animation.TargetProperty.Path;
+                var steps = Regex.Matches(path, @"\(\w+\.(\w+)\)|(\w+)")
+                    .Select(step => step.Groups[1].Success ? step.Groups[1].Value : step.Groups[2].Value).ToList();
                 object owner = animation.Target;
-                for (var i = 1; i < steps.Length - 2; i += 2)
+                for (var i = 0; i < steps.Count; i++)
                 {
-                    owner = owner.GetType().GetProperty(steps[i]).GetValue(owner);
+                    var property = owner.GetType().GetProperty(steps[i])
+                        ?? throw new InvalidOperationException("Cannot resolve TargetProperty " + path + " on the specified object.");
+                    if (i < steps.Count - 1)
+                    {
+                        owner = property.GetValue(owner);
+                    }
+                    else
+                    {
+                        property.SetValue(owner, animation.To.Value);
+                    }
                 }
-                owner.GetType().GetProperty(steps[^1]).SetValue(owner, animation.To.Value);
             }
             RaiseCompleted();
         }

@@ -63,7 +63,7 @@ namespace System.Windows
     }
 
     /// <summary>
-    /// A path of "Owner.Property" steps, each one optionally in brackets, as Storyboard targets use it.
+    /// A Storyboard target path: "(Owner.Property)" steps in brackets, or plain property names.
     /// </summary>
     public class PropertyPath
     {
