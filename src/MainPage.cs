@@ -388,14 +388,15 @@ namespace HolidayCalender
 
         /// <summary>
         /// A left swipe (negative change) moves forward one month and a right swipe moves back one.
-        /// The new month is always drawn into X_NextMonth and slides in from the swipe side while
-        /// X_Month slides out the other way. mCurrentDate changes before drawing, so the grey-out
-        /// in DayPage uses the new month.
+        /// X_Month is redrawn with the month being left, and the new month is drawn into X_NextMonth
+        /// and slides in from the swipe side while X_Month slides out the other way. Each page is
+        /// drawn while mCurrentDate holds its month, so the grey-out in DayPage matches it.
         /// </summary>
         private void GestureListener_DragCompleted(object sender, DragCompletedGestureEventArgs e)
         {
             if (e.Direction == System.Windows.Controls.Orientation.Horizontal)
             {
+                SetCalenderInfo(mCurrentDate, X_Month);
                 if (e.HorizontalChange < 0)
                 {
                     mCurrentDate = mCurrentDate.AddMonths(1);
