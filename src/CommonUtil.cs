@@ -89,12 +89,12 @@ namespace HolidayCalender
         {
             var days = 31;
 
-            var daysMary = new List<int>()
+            var thirtyDayMonths = new List<int>()
             {
                 4,6,9,11
             };
 
-            if (daysMary.Contains(momth))
+            if (thirtyDayMonths.Contains(momth))
             {
                 days = 30;
             }
@@ -168,8 +168,7 @@ namespace HolidayCalender
             var weedDay = (int)currentMonthFirstDay.DayOfWeek;
             weedDay = weedDay == 0 ? 7 : weedDay;
             var firstDay = dayCounts - weedDay + 1;
-            var tDatetime = new DateTime(tempYear, tempMonth, firstDay);
-            return tDatetime;
+            return new DateTime(tempYear, tempMonth, firstDay);
         }
 
         private static int GetProMonthDays(DateTime date)
@@ -201,9 +200,7 @@ namespace HolidayCalender
         /// </summary>
         public static string WeekDayStr(DayOfWeek dayOfWeek)
         {
-            DayOfWeek day = dayOfWeek;
-
-            switch (day)
+            switch (dayOfWeek)
             {
                 case DayOfWeek.Sunday:
                     return "星期日";
@@ -227,9 +224,7 @@ namespace HolidayCalender
 
         public static System.Windows.Media.ImageSource GetNormalImgSource(string imgUrl)
         {
-            var img = new System.Windows.Media.Imaging.BitmapImage();
-            img = new System.Windows.Media.Imaging.BitmapImage(new Uri(imgUrl, UriKind.Relative));
-            return img;
+            return new System.Windows.Media.Imaging.BitmapImage(new Uri(imgUrl, UriKind.Relative));
         }
 
         public static string GetImgUri(ImageType type)
